@@ -1,0 +1,121 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Facebook.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WebTextFileChecker : MonoBehaviour
+{
+    public string imgLink;
+    public string appLink;
+    public string txtContent;
+
+
+    public Image img;
+    private bool startLoadImage;
+
+    private bool LoadingImageIsDone;
+    private bool LoadingTxtIsDone;
+    public bool errorYes;
+    public bool imageChnagedSuccessfully;
+    private WWW imglink2;
+    private WWW w;
+
+    void Awake()
+    {
+        StartCoroutine(Check());
+
+        if (FB.IsInitialized)
+        {
+            FB.ActivateApp();
+        }
+        else
+        {
+            FB.Init(() =>
+            {
+                FB.ActivateApp();
+            });
+        }
+    }
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+        // Polled every frame so the image download starts only once the text file has loaded
+        // without error; setting startLoadImage stops a second start.
+        if (imgLink != string.Empty && startLoadImage == false && LoadingTxtIsDone == true && errorYes == false)
+        {
+            StartCoroutine(loadImage());
+            startLoadImage = true;
+        }
+    }
+
+    IEnumerator Check()
+    {
+        w = new WWW(appSettings.txtFileLink);
+        yield return w;
+
+        if (w.isDone) LoadingTxtIsDone = true;
+
+        if (w.error != null)
+        {
+            Debug.Log("Error .. " + w.error);
+            errorYes = true;
+        }
+        else
+        {
+            Debug.Log("Found ... ==>" + w.text + "<==");
+
+
+            // Accepts Windows, old Mac and Unix line endings.
+            string[] result = Regex.Split(w.text, "\r\n|\r|\n");
+
+            txtContent = w.text;
+
+
+            // A file whose whole text is "0" means no promotion and is treated like an error, so
+            // no image is fetched.
+            if (w.text != "0" && result.Length > 0 )
+            {
+                imgLink = result[0];
+                appLink = result[1];
+
+                print("aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa");
+            }
+            else
+            {
+                errorYes = true;
+            }
+        }
+    }
+
+    IEnumerator loadImage()
+    {
+        imglink2 = new WWW(imgLink);
+        yield return imglink2;
+        if (imglink2.isDone) LoadingImageIsDone = true;
+        if (imglink2.error != null)
+        {
+            Debug.Log("Error .. " + imglink2.error);
+            errorYes = true;
+        }
+
+        print("bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb");
+    }
+
+    public void changeImage()
+    {
+        // Calling this before the image has downloaded without error has no effect.
+        if (startLoadImage == true && errorYes == false && LoadingImageIsDone == true)
+        {
+            // Pivot (0,0) is the sprite's bottom-left corner.
+            img.sprite = Sprite.Create(imglink2.texture, new Rect(0, 0, imglink2.texture.width, imglink2.texture.height), new Vector2(0, 0));
+            imageChnagedSuccessfully = true;
+        }
+
+        print("cccccccccccccccccccccccccccccc");
+    }
+}
