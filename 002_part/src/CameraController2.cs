@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CameraController2 : MonoBehaviour {
+	public bool IsFollowing = true;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class JumpOnDeath : MonoBehaviour {
+	public bool iscontrolled2;
+}
