@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -138,7 +139,7 @@ public class GameTests {
 	[Fact]
 	public void PromotionShowsTheFetchedImage (){
 		var image = Serve ("img.png", Convert.FromBase64String ("iVBORw0KGgoAAAANSUhEUgAAAAMAAAACCAIAAAASFvFNAAAAEElEQVR4nGP4z8AAQQxwFgBB0gX7h/C5SAAAAABJRU5ErkJggg=="));
-		Play ("promo", Serve ("promo.txt", System.Text.Encoding.UTF8.GetBytes (image + "\nhttps://app.example/promoted")));
+		Play ("promo", Serve ("promo.txt", Encoding.UTF8.GetBytes (image + "\nhttps://app.example/promoted")));
 		var checker = Object.FindObjectOfType<WebTextFileChecker> ();
 		Assert.Equal (image, checker.imgLink);
 		Assert.Equal ("https://app.example/promoted", checker.appLink);
@@ -146,9 +147,9 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void PromotionOfZeroOrAnUnreadableUrlChangesNoImage (){
+	public void PromotionOfZeroOrAnUnreadableImageChangesNoImage (){
 		var zero = Serve ("zero.txt", "0"u8.ToArray ());
-		foreach (var url in new[] { zero, zero + "-missing" }) {
+		foreach (var url in new[] { zero, Serve ("bad.txt", Encoding.UTF8.GetBytes (zero + "-missing\n")) }) {
 			Play ("promo", url);
 			var checker = Object.FindObjectOfType<WebTextFileChecker> ();
 			Assert.True (checker.errorYes);
