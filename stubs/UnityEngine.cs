@@ -170,6 +170,7 @@ namespace UnityEngine {
 	public class WWW {
 		static HttpClient http = new HttpClient ();
 		byte[] bytes = new byte[0];
+		Texture2D image;
 		public bool isDone;
 		public string error;
 
@@ -186,8 +187,11 @@ namespace UnityEngine {
 		public string text { get { return Encoding.UTF8.GetString (bytes); } }
 
 		public Texture2D texture { get {
-			var result = ImageResult.FromMemory (bytes);
-			return new Texture2D { width = result.Width, height = result.Height };
+			if (image == null) {
+				var result = ImageResult.FromMemory (bytes);
+				image = new Texture2D { width = result.Width, height = result.Height };
+			}
+			return image;
 		} }
 	}
 
