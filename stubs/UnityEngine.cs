@@ -170,7 +170,6 @@ namespace UnityEngine {
 	public class WWW {
 		static HttpClient http = new HttpClient ();
 		byte[] bytes = new byte[0];
-		Texture2D image;
 		public bool isDone;
 		public string error;
 
@@ -187,12 +186,11 @@ namespace UnityEngine {
 		public string text { get { return Encoding.UTF8.GetString (bytes); } }
 
 		public Texture2D texture { get {
-			if (image == null) {
-				var result = ImageResult.FromMemory (bytes);
-				image = new Texture2D { width = result.Width, height = result.Height };
-			}
-			return image;
+			var result = ImageResult.FromMemory (bytes);
+			return new Texture2D { width = result.Width, height = result.Height };
 		} }
+
+		public void Dispose (){ bytes = new byte[0]; }
 	}
 
 	public static class Host {

@@ -78,7 +78,7 @@ public class WebTextFileChecker : MonoBehaviour
 
             // A file whose whole text is "0" means no promotion and is treated like an error, so
             // no image is fetched.
-            if (w.text != "0" && result.Length > 0 )
+            if (w.text != "0" && result.Length > 1 )
             {
                 imgLink = result[0];
                 appLink = result[1];
@@ -90,6 +90,7 @@ public class WebTextFileChecker : MonoBehaviour
                 errorYes = true;
             }
         }
+        w.Dispose();
     }
 
     IEnumerator loadImage()
@@ -112,7 +113,8 @@ public class WebTextFileChecker : MonoBehaviour
         if (startLoadImage == true && errorYes == false && LoadingImageIsDone == true)
         {
             // Pivot (0,0) is the sprite's bottom-left corner.
-            img.sprite = Sprite.Create(imglink2.texture, new Rect(0, 0, imglink2.texture.width, imglink2.texture.height), new Vector2(0, 0));
+            Texture2D tex = imglink2.texture;
+            img.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
             imageChnagedSuccessfully = true;
         }
 
