@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -93,9 +92,9 @@ public class LevelManager : MonoBehaviour {
 	void CheckThatSound(){
 		M_Mute = LevelMusicStatus ();
 		if (M_Mute) {
-			levelMusic.mute = (true);
+			levelMusic.mute = true;
 		} else {
-			levelMusic.mute = (false);
+			levelMusic.mute = false;
 		}
 	}
 

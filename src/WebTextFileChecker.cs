@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Facebook.Unity;
 using UnityEngine;
