@@ -18,9 +18,9 @@ public class LevelManager : MonoBehaviour {
 	public HealthManager healthmanager;
 	public AudioSource levelMusic;
 	public bool M_Mute;
-	int levelm;
-	bool levelm2;
-	private CameraController2 cameraa;
+	int levelMusicSetting;
+	bool levelMusicMuted;
+	private CameraController2 cameraController;
 	private GameObject newObject;
 
 	void Start (){
@@ -29,7 +29,7 @@ public class LevelManager : MonoBehaviour {
 		}
 		print ("bannerView.Destroy////////////////////////");
 		player = FindObjectOfType<PlayerControllerMotor5>();
-		cameraa = FindObjectOfType<CameraController2>();
+		cameraController = FindObjectOfType<CameraController2>();
 		healthmanager = FindObjectOfType<HealthManager>();
 		loadingScreen = FindObjectOfType<LoadingScreen>();
 		levelMusic = GameObject.Find("LevelMusic").GetComponent<AudioSource>();
@@ -54,7 +54,7 @@ public class LevelManager : MonoBehaviour {
 		// Control, camera follow and firing are switched off before the wait, so the hidden player
 		// cannot act during it.
 		player.IsControlled = false;
-		cameraa.IsFollowing = false;
+		cameraController.IsFollowing = false;
 		PlayerPrefs.SetInt ("canFire", 0);
 
 		// A border hit skips the death particle and shortens the wait to 0.5 s.
@@ -100,12 +100,12 @@ public class LevelManager : MonoBehaviour {
 
 	public bool LevelMusicStatus(){
 		// A missing key reads as 0, so music is unmuted unless 1 was stored.
-		levelm = PlayerPrefs.GetInt ("LevelMusic");
-		if (levelm == 1) {
-			levelm2 = true;
+		levelMusicSetting = PlayerPrefs.GetInt ("LevelMusic");
+		if (levelMusicSetting == 1) {
+			levelMusicMuted = true;
 		} else {
-			levelm2 = false;
+			levelMusicMuted = false;
 		}
-		return levelm2;
+		return levelMusicMuted;
 	}
 }

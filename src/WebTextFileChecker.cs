@@ -18,7 +18,7 @@ public class WebTextFileChecker : MonoBehaviour
     private bool LoadingTxtIsDone;
     public bool errorYes;
     public bool imageChnagedSuccessfully;
-    private WWW imglink2;
+    private WWW imgDownload;
     private WWW w;
 
     void Awake()
@@ -94,12 +94,12 @@ public class WebTextFileChecker : MonoBehaviour
 
     IEnumerator loadImage()
     {
-        imglink2 = new WWW(imgLink);
-        yield return imglink2;
-        if (imglink2.isDone) LoadingImageIsDone = true;
-        if (imglink2.error != null)
+        imgDownload = new WWW(imgLink);
+        yield return imgDownload;
+        if (imgDownload.isDone) LoadingImageIsDone = true;
+        if (imgDownload.error != null)
         {
-            Debug.Log("Error .. " + imglink2.error);
+            Debug.Log("Error .. " + imgDownload.error);
             errorYes = true;
         }
 
@@ -112,7 +112,7 @@ public class WebTextFileChecker : MonoBehaviour
         if (startLoadImage == true && errorYes == false && LoadingImageIsDone == true)
         {
             // Pivot (0,0) is the sprite's bottom-left corner.
-            Texture2D tex = imglink2.texture;
+            Texture2D tex = imgDownload.texture;
             img.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
             imageChnagedSuccessfully = true;
         }
